@@ -58,6 +58,13 @@ public class CommanButtons : MonoBehaviour
 
 
 
+    public void Btn_Pause()
+    {
+		PlayButtonClicked ();
+        _pausedMenu.SetActive(true);
+        GameConstants.isGamePaused = true;
+    }
+
     public void Btn_Resume()
     {
 		PlayButtonClicked ();

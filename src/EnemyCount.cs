@@ -272,12 +272,13 @@ public class EnemyCount : MonoBehaviour
 
     }
     /// <summary>
-    /// Spawned enemies are activated and given the "Enemy" tag.
+    /// Spawned enemies are activated, given the "Enemy" tag and started.
     /// </summary>
     void EnemyStartMoving(GameObject _refEnemy)
     {
         _refEnemy.gameObject.SetActive(true);
         _refEnemy.tag = "Enemy";
+        _refEnemy.SendMessage("EnemyStart", SendMessageOptions.DontRequireReceiver);
 
     }
 }
