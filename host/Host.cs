@@ -210,7 +210,12 @@ public static class Host
     {
         MyEnemy enemy = new GameObject("GroundEnemy").AddComponent<MyEnemy>();
         enemy.gameObject.AddComponent<NavMeshAgent>();
-        enemy.gameObject.AddComponent<Animation>().clip = new AnimationClip { name = "run", length = 1 };
+        Animation animation = enemy.gameObject.AddComponent<Animation>();
+        foreach (string clip in new[] { "run", "hornAttack1", "idle1", "getHit", "death" })
+        {
+            animation.AddClip(new AnimationClip { name = clip, length = 1 }, clip);
+        }
+        animation.clip = new AnimationClip { name = "run", length = 1 };
         enemy.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
         return enemy.gameObject;
     }

@@ -40,7 +40,12 @@ public abstract class Play : IDisposable
     /// <summary>From the main menu into a round of the mode and level, up to the first wave.</summary>
     protected static void StartRound(string mode, int level = 1)
     {
-        Run("MainMenu.Btn_Play", "ModeSelection." + mode, "Level" + level + ".LevelClicked", "GetFreeMissiles.Btn_Next", "wait 1.1");
+        Run("MainMenu.Btn_Play", "ModeSelection." + mode);
+        if (mode != "Btn_SurvivalMode")
+        {
+            Run("Level" + level + ".LevelClicked");
+        }
+        Run("GetFreeMissiles.Btn_Next", "wait 1.1");
     }
 
     /// <summary>Fires missiles a second apart until the condition holds; fails after a minute.</summary>

@@ -2,6 +2,7 @@
 // and UI components, with only the members that are called. Sound, animation and drawing are
 // printed or kept as values; nothing is rendered.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -26,10 +27,20 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public WrapMode wrapMode;
+        readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 
-        public void Play(string animation) { }
+        public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
 
-        public void CrossFade(string animation) { }
+        public void Play(string animation) => CrossFade(animation);
+
+        /// <summary>A clip that the component lacks is not played, and that is logged.</summary>
+        public void CrossFade(string animation)
+        {
+            if (!clips.ContainsKey(animation))
+            {
+                Debug.Log("Animation: no clip named " + animation);
+            }
+        }
     }
 
     public struct AnimatorClipInfo { }
