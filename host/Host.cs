@@ -1,6 +1,7 @@
 // Console host: a stand-in for the Unity player, not Unity's code. It builds the game's two scenes
 // in code, as the engine would load them, runs frames and passes typed button clicks on.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using HWRWeaponSystem;
@@ -23,7 +24,7 @@ public static class Host
         }
     }
 
-    /// <summary>Registers the prefabs and the scenes, loads scene 0 and runs its first frame.</summary>
+    /// <summary>Registers the prefabs and the scenes, loads scene 0 and starts it.</summary>
     public static void Start()
     {
         UIPrefabs.Register();
@@ -46,7 +47,7 @@ public static class Host
         {
             return;
         }
-        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds))
+        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {
             for (int i = Mathf.RoundToInt(seconds / FrameTime); i > 0 && !Engine.quitting; i--)
             {
@@ -151,16 +152,16 @@ public static class Host
             starts[level] = new GameObject("Start" + level).transform;
             starts[level].gameObject.AddComponent<DrawGizmos>();
             starts[level].position = new Vector3(100 * level, 0, 0);
+        }
+        for (int level = 1; level < starts.Length; level++)
+        {
             Transform[] spawns = new Transform[6];
-            for (int i = 1; i < spawns.Length && level > 0; i++)
+            for (int i = 1; i < spawns.Length; i++)
             {
                 spawns[i] = new GameObject("Spawn" + level + "_" + i).transform;
                 spawns[i].position = starts[level].position + new Vector3(8 * i - 24, 0, 30);
             }
-            if (level > 0)
-            {
-                Engine.SetField(enemies, "level_" + level, spawns);
-            }
+            Engine.SetField(enemies, "level_" + level, spawns);
         }
         Engine.SetField(enemies, "_player", player.transform);
         Engine.SetField(enemies, "_playerPos", starts);

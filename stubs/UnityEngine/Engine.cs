@@ -186,7 +186,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method without arguments by name, private ones too; an exception is logged, as Unity does.</summary>
-        internal static bool Send(MonoBehaviour b, string name)
+        internal static void Send(MonoBehaviour b, string name)
         {
             var key = (b.GetType(), name);
             if (!methods.TryGetValue(key, out MethodInfo method))
@@ -202,7 +202,6 @@ namespace UnityEngine
             {
                 Debug.Log(e.InnerException);
             }
-            return method != null;
         }
     }
 

@@ -160,19 +160,14 @@ namespace UnityEngine
         /// <summary>Calls the named method on every MonoBehaviour of this object that has it.</summary>
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
-                received |= Engine.Send(b, methodName);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.Log("SendMessage " + methodName + " has no receiver!");
+                Engine.Send(b, methodName);
             }
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public class Component : Object
     {
