@@ -79,15 +79,15 @@ public static class Host
     {
         int dot = words[0].LastIndexOf('.');
         object[] args = words.Skip(1).Select(w => int.TryParse(w, out int n) ? (object)n : null).ToArray();
-        if (args.Contains(null))
+        if (dot <= 0 || args.Contains(null))
         {
             return false;
         }
+        string target = words[0].Substring(0, dot);
         foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
         {
             MethodInfo method = b.GetType().GetMethod(words[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            if (dot > 0 && (b.GetType().Name == words[0].Substring(0, dot) || b.gameObject.name == words[0].Substring(0, dot))
-                && method != null && method.GetParameters().Length == args.Length)
+            if ((b.GetType().Name == target || b.gameObject.name == target) && method != null && method.GetParameters().Length == args.Length)
             {
                 try
                 {
