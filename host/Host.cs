@@ -212,11 +212,12 @@ public static class Host
         MyEnemy enemy = new GameObject("GroundEnemy").AddComponent<MyEnemy>();
         enemy.gameObject.AddComponent<NavMeshAgent>();
         Animation animation = enemy.gameObject.AddComponent<Animation>();
-        foreach (string clip in new[] { "run", "hornAttack1", "idle1", "getHit", "death" })
+        // The last clip, run, stays the default one.
+        foreach (string clip in new[] { "death", "getHit", "idle1", "hornAttack1", "run" })
         {
-            animation.AddClip(new AnimationClip { name = clip, length = 1 }, clip);
+            animation.clip = new AnimationClip { name = clip, length = 1 };
+            animation.AddClip(animation.clip, clip);
         }
-        animation.clip = new AnimationClip { name = "run", length = 1 };
         enemy.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
         return enemy.gameObject;
     }
