@@ -20,12 +20,12 @@ public class CommanButtons : MonoBehaviour
     /// <summary>
     /// Moves to the next level after a win. A new level is unlocked only when the played level is
     /// the highest unlocked one. For example, with 3 unlocked and level 3 won, 4 are unlocked and
-    /// level 4 is selected. Mode 1 keeps its level.
+    /// level 4 is selected. Mode 1 keeps its level, and so does the last level, 15.
     /// </summary>
     void GameCompletedSets()
     {
 
-        if (GameConstants.isGameCompleted)
+        if (GameConstants.isGameCompleted && GameConstants.LevelSelected < 15)
         {
             if (GameConstants.ModeSelected == 0)
             {

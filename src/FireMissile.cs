@@ -18,7 +18,10 @@ public class FireMissile : MonoBehaviour
     void SetReference()
     {
         _refTankMover = FindObjectOfType<TankMover>();
-        Debug.Log(_refTankMover.gameObject.name);
+        if (_refTankMover != null)
+        {
+            Debug.Log(_refTankMover.gameObject.name);
+        }
     }
 	void Update () 
     {

@@ -179,11 +179,6 @@ public class MyDragon : MonoBehaviour
                 // After 2 seconds the kill is reported and the object is destroyed.
                 Invoke("EnemyDie", 2.0f);
 
-                if (_soundManager != null)
-                {
-                    _soundManager.EnemyDie();
-                }
-
             }
 
             else

@@ -33,6 +33,9 @@ public class ThrowFlameAtPlayer : MonoBehaviour
         {
             player = GameObject.FindGameObjectWithTag("Player");
         }
-        transform.LookAt(player.transform);
+        if (player != null)
+        {
+            transform.LookAt(player.transform);
+        }
     }
 }

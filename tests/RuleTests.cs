@@ -8,6 +8,7 @@ public class RuleTests : Play
     [InlineData("Btn_TimeTrail", 1, 1, 2, 2)]
     [InlineData("Btn_ClassicMode", 3, 3, 4, 4)]
     [InlineData("Btn_ClassicMode", 3, 1, 3, 2)]
+    [InlineData("Btn_TimeTrail", 15, 15, 15, 15)]
     [InlineData("Btn_SurvivalMode", 1, 1, 1, 1)]
     public void NextAfterAWinUnlocksOnlyFromTheHighestLevel(string mode, int unlocked, int played, int unlockedAfter, int selectedAfter)
     {
