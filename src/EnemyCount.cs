@@ -117,8 +117,8 @@ public class EnemyCount : MonoBehaviour
                     // The integer upper bound is exclusive, so every prefab in _enemy can be
                     // picked.
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_1[i].position,level_1[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_1[i].position,level_1[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
 
@@ -128,8 +128,8 @@ public class EnemyCount : MonoBehaviour
 				for (int i = 1; i <= waveLength; i++)
                 {
 					int randomEnemy = Random.Range(0, _enemy.Length);
-					GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_2[i].position,level_2[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+					GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_2[i].position,level_2[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -138,8 +138,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-					GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_3[i].position,level_3[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+					GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_3[i].position,level_3[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -148,8 +148,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_4[i].position,level_4[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_4[i].position,level_4[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -158,8 +158,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_5[i].position,level_5[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_5[i].position,level_5[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -168,8 +168,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_6[i].position,level_6[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_6[i].position,level_6[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -178,8 +178,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_7[i].position,level_7[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_7[i].position,level_7[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -188,8 +188,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_8[i].position,level_8[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_8[i].position,level_8[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -198,8 +198,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_9[i].position,level_9[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_9[i].position,level_9[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -209,8 +209,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_10[i].position,level_10[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_10[i].position,level_10[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
 
@@ -220,8 +220,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_11[i].position,level_11[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_11[i].position,level_11[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -230,8 +230,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_12[i].position,level_12[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_12[i].position,level_12[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -240,8 +240,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_13[i].position,level_13[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_13[i].position,level_13[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }
@@ -250,8 +250,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
 					int randomEnemy = Random.Range(0, _enemy.Length);
-					GameObject _enemypos = Instantiate(_enemy[randomEnemy],  level_14[i].position,level_14[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+					GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy],  level_14[i].position,level_14[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
 
@@ -261,8 +261,8 @@ public class EnemyCount : MonoBehaviour
                 for (int i = 1; i <= waveLength; i++)
                 {
                     int randomEnemy = Random.Range(0, _enemy.Length);
-                    GameObject _enemypos = Instantiate(_enemy[randomEnemy], level_15[i].position,level_15[i].rotation) as GameObject;
-                    EnemyStartMoving(_enemypos);
+                    GameObject _spawnedEnemy = Instantiate(_enemy[randomEnemy], level_15[i].position,level_15[i].rotation) as GameObject;
+                    EnemyStartMoving(_spawnedEnemy);
                     enemyGenerated++;
                 }
             }

@@ -16,7 +16,7 @@ public class MyDragon : MonoBehaviour
     private InGameController _refInGameController;
     public GameObject particleFlame;
     private float stoppingDistance = 5f;
-    private Animator abc;
+    private Animator _animator;
     private SoundManager _soundManager;
     private BoxCollider _col;
 
@@ -29,7 +29,7 @@ public class MyDragon : MonoBehaviour
         // gravity, only when the dragon dies.
         _col.enabled = false;
 
-        abc = gameObject.GetComponent<Animator>();
+        _animator = gameObject.GetComponent<Animator>();
 
         _soundManager = FindObjectOfType<SoundManager>();
         _player = GameObject.FindGameObjectWithTag("Player").transform;
@@ -81,9 +81,9 @@ public class MyDragon : MonoBehaviour
                 _soundManager.EnemyAttack();
             }
 
-            if (abc != null)
+            if (_animator != null)
             {
-                abc.SetTrigger("New_Trigger");
+                _animator.SetTrigger("New_Trigger");
 
                 if (_refInGameController != null)
                 {
@@ -97,7 +97,7 @@ public class MyDragon : MonoBehaviour
 
             // The delay in seconds is the number of clip entries on layer 0. For example, one
             // playing clip gives a 1 second wait before aiming.
-            float time = abc.GetCurrentAnimatorClipInfo(0).Length;
+            float time = _animator.GetCurrentAnimatorClipInfo(0).Length;
 
             CancelInvoke("AimOnTarget");
             Invoke("AimOnTarget", time);
@@ -116,7 +116,7 @@ public class MyDragon : MonoBehaviour
             // Cancelling first keeps at most one pending attack. The next attack comes 5 to 10
             // seconds later.
             Invoke("Attack", UnityEngine.Random.Range(5.0f, 10.0f));
-            if (abc != null)
+            if (_animator != null)
             { }
         }
     }
@@ -128,7 +128,7 @@ public class MyDragon : MonoBehaviour
     }
     void ResetHit()
     {
-        abc.SetBool("IsHit", false);
+        _animator.SetBool("IsHit", false);
         AimOnTarget();
     }
     public void GetHeadShot()
@@ -169,9 +169,9 @@ public class MyDragon : MonoBehaviour
                 CancelInvoke("AimOnTarget");
                 CancelInvoke("Attack");
 
-                if (abc != null)
+                if (_animator != null)
                 {
-                    abc.SetBool("IsDead", true);
+                    _animator.SetBool("IsDead", true);
                     gameObject.GetComponent<Rigidbody>().useGravity = true;
                     _col.enabled = true;
                 }
@@ -183,9 +183,9 @@ public class MyDragon : MonoBehaviour
 
             else
             {
-                if (abc != null)
+                if (_animator != null)
                 {
-                    abc.SetBool("IsHitTrigger", true);
+                    _animator.SetBool("IsHitTrigger", true);
                     CancelInvoke("AimOnTarget");
                     // After a hit that does not kill, aiming restarts in 1 second and replaces any
                     // pending aim.
@@ -205,7 +205,7 @@ public class MyDragon : MonoBehaviour
         {
             _refInGameController.EnemyKilledCounter();
         }
-        Destroy(gameObject, abc.GetCurrentAnimatorClipInfo(0).Length);
+        Destroy(gameObject, _animator.GetCurrentAnimatorClipInfo(0).Length);
     }
 
 }

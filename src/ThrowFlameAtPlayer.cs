@@ -16,12 +16,12 @@ public class ThrowFlameAtPlayer : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        Invoke("SendDamageToPlayerAndSelfDisable", 3.0f);
+        Invoke("SelfDisable", 3.0f);
     }
 
-    void SendDamageToPlayerAndSelfDisable()
+    void SelfDisable()
     {
-        CancelInvoke("SendDamageToPlayerAndSelfDisable");
+        CancelInvoke("SelfDisable");
 
         gameObject.SetActive(false);
     }
