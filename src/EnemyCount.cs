@@ -276,7 +276,7 @@ public class EnemyCount : MonoBehaviour
     /// </summary>
     void EnemyStartMoving(GameObject _refEnemy)
     {
-        _refEnemy.gameObject.SetActive(true);
+        _refEnemy.SetActive(true);
         _refEnemy.tag = "Enemy";
         _refEnemy.SendMessage("EnemyStart", SendMessageOptions.DontRequireReceiver);
 

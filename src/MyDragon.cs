@@ -46,7 +46,7 @@ public class MyDragon : MonoBehaviour
 
         if (GameConstants.isGameStarts && !GameConstants.isGamePaused && !GameConstants.isGameOver && !GameConstants.isGameCompleted && !isDieCounted)
         {
-            transform.LookAt(_player.transform.position);
+            transform.LookAt(_player.position);
 
             // isStartsAtacking is never cleared, so Update starts the attack cycle only once.
             // After that, Attack and AimOnTarget schedule each other.

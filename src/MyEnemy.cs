@@ -16,7 +16,7 @@ public class MyEnemy : MonoBehaviour
     {
         _player = GameObject.FindGameObjectWithTag("Player").transform;
 
-        _refInGameController = FindObjectOfType<InGameController>().GetComponent<InGameController>();
+        _refInGameController = FindObjectOfType<InGameController>();
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class MyEnemy : MonoBehaviour
     {
         if (GameConstants.isGameStarts && !GameConstants.isGamePaused && !GameConstants.isGameOver && !GameConstants.isGameCompleted)
         {
-            this.transform.LookAt(_player.transform.position);
+            this.transform.LookAt(_player.position);
 
             if (Vector3.Distance(this.transform.position, _player.position) > agentStoppingDistance)
             {
